@@ -23,6 +23,7 @@ public class IAP : MonoBehaviour
         OpenIABEventManager.transactionRestoredEvent += OnTransactionRestored;
         OpenIABEventManager.restoreSucceededEvent += OnRestoreSucceeded;
         OpenIABEventManager.restoreFailedEvent += OnRestoreFailed;
+        OpenIAB.init();
     }
 
     private void OnDisable()

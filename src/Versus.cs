@@ -506,6 +506,8 @@ public class Versus : MonoBehaviour {
 	/// limbs. It does not restore them.
 	/// </summary>
 	public void p1_Ragdoll() {
+		// The first death of the round, with the other player alive, scores for the other player.
+		if(!p1_Dead && !p2_Dead) { GameData.player2_versus_score += 1; }
 		p1_Dead = true;
 		Rigidbody2D[] rigidBodies2D = p1.GetComponentsInChildren<Rigidbody2D>();
 		foreach (Rigidbody2D rigidBody2D in rigidBodies2D){ 
@@ -514,6 +516,7 @@ public class Versus : MonoBehaviour {
 	}
 	
 	public void p2_Ragdoll() {
+		if(!p1_Dead && !p2_Dead) { GameData.player1_versus_score += 1; }
 		p2_Dead = true;
 		Rigidbody2D[] rigidBodies2D = p2.GetComponentsInChildren<Rigidbody2D>();
 		foreach (Rigidbody2D rigidBody2D in rigidBodies2D){ 
