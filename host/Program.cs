@@ -119,5 +119,9 @@ static class Program
             + ", experience " + GameData.experience + ", score " + GameData.score + ", wave " + GameData.wave
             + ", kills " + GameData.kills + ", deaths " + GameData.deaths + ", innocents " + GameData.innocents_died
             + ", difficulty " + GameData.difficulty + ", versus " + GameData.player1_versus_score + ":" + GameData.player2_versus_score);
+        GameData data = UnityEngine.Object.FindObjectsOfType<GameData>()[0];
+        data.sounds_mixer.GetFloat("SoundsVolume", out float sounds);
+        data.music_mixer.GetFloat("MusicVolume", out float music);
+        Console.WriteLine("mixers: sounds " + sounds + ", music " + music + ", timeScale " + Time.timeScale);
     }
 }

@@ -854,10 +854,10 @@ public class GameData : MonoBehaviour {
 
 	//Method For Setting Game To Pause
 	public static void Pause() {
-		//Store the Time.timeScale as saved_time_scale
-		saved_time_scale = Time.timeScale;
 		//If game is not paused
 		if (!pause) {
+			//Store the Time.timeScale as saved_time_scale
+			saved_time_scale = Time.timeScale;
 			//For debug
 			print ("Paused by GameData.cs");
 			print ("saved timescale: " + saved_time_scale);

@@ -1,0 +1,148 @@
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// J7 (duel), J8 (death, continue, level up), J9 (cosmetics), J10 (ammo), J11 (lives), J12 (achievements) in scene 2.
+// A registered player past the tutorial goes online from the intro to Survival; the seed fixes the duel's rolls
+// (seed 2: a guilty enemy that a click at 1.5 s kills and that, left alone, shoots back).
+public class SurvivalTests
+{
+    const string Kill = "wait 1.5; clickon E_Head; wait 3; ";
+
+    static string Play(Game g, int seed, string script, string prefs = "", params string[] env)
+    {
+        File.WriteAllText(Path.Combine(g.Dir, "prefs.txt"), "Registered\tTrue\nTutorialShown\tTrue\n" + prefs);
+        File.Delete(Path.Combine(g.Dir, "gameup.json"));   // a fresh online store, which the local progress fills
+        return g.Run("wait 1; click 640 360; wait 2; seed " + seed + "; press MenuInterface PlaySurvival; " + script + "; quit",
+            env.Append("DEVICE_ID=a").ToArray());
+    }
+
+    // what each `show` printed (a load prints the scene's name too, without the counters)
+    static string[] Shows(string output) =>
+        output.Split("\nscene: Survival\n").Where(part => Regex.IsMatch(part, @"(?m)^lives \d")).ToArray();
+
+    [Fact]
+    public void Duel()
+    {
+        using var g = new Game();
+        string[] s = Shows(Play(g, 2, Kill + "show; swipe 640 300 400; wait 1; show"));
+        Assert.Matches(@"fame 100100, level 1, experience 1\d\d\.\d+, score 1, wave 1, kills 1,", s[0]);
+        Assert.Contains("SwipeUp: SWIPE UP FOR THE NEXT DUEL\nLevel: 1\nDifficulty: 1.10", s[0]);
+        Assert.Contains("Wave: 2", s[1]);
+        Assert.Contains("score 1, wave 2, kills 1, deaths 0, innocents 0, difficulty 1.2,", s[1]);
+
+        string o = Play(g, 14, Kill + "show");   // an innocent killed
+        Assert.Contains("sound: Boo", o);
+        Assert.Contains("fame 99850, level 1", o);
+        Assert.Contains("score 0, wave 1, kills 1, deaths 0, innocents 1", o);
+
+        o = Play(g, 15, "wait 5; show");   // an innocent spared
+        Assert.Contains("sound: Cheer", o);
+        Assert.Contains("fame 100100, level 1", o);
+        Assert.Contains("score 1, wave 1, kills 0, deaths 0, innocents 0", o);
+    }
+
+    [Fact]
+    public void DeathContinueAndLevelUp()
+    {
+        using var g = new Game();
+        string[] s = Shows(Play(g, 2, Kill + "swipe 640 300 400; wait 7; show; press Rules Continue; wait 1; show"));
+        Assert.Contains("DeathScreenScore: NEW HI-SCORE: 1\nBuyLifeText: CONTINUE", s[0]);
+        Assert.Matches("lives 5, fame 99900, .* score 0, wave 0, kills 1, deaths 1", s[0]);
+        Assert.Matches("lives 4, fame 99900, .* score 1, wave 3, kills 1, deaths 1, innocents 0, difficulty 1.3", s[1]);
+        var boards = JsonNode.Parse(g.Online)["Leaderboards"];
+        Assert.Equal(2, (int)boards["YOUR_WAVES_LEADERBOARD_ID"].AsObject().Single().Value);
+        Assert.Equal(1, (int)boards["YOUR_LIFETIME_LEADERBOARD_ID"].AsObject().Single().Value);
+
+        s = Shows(Play(g, 2, Kill + "show; press Rules IncreaseBulletSpeed; wait 1; show; swipe 640 300 400; wait 7; press Rules Continue; show",
+            "EXP\t990\nLives\t0\n"));
+        Assert.Contains("LvlNum: YOU'RE NOW LEVEL 2!\nUnlockText: RAZOR BULLETS UNLOCKED", s[0]);
+        Assert.DoesNotContain("Score:", s[0]);   // the HUD waits for a choice
+        Assert.Contains("level 2, experience 0.1,", s[0]);
+        Assert.Contains("Score: 1", s[1]);
+        Assert.Contains("Speed\t2", g.Prefs);
+        Assert.Contains("BuyLifeText: BUY LIVES", s[2]);
+        Assert.Contains("ShopTitle: BUY LIVES AND FAME TOKENS", s[2]);
+    }
+
+    [Fact]
+    public void Cosmetics()
+    {
+        using var g = new Game();
+        string[] s = Shows(Play(g, 2, "wait 0.2; press Rules PlayAgain; press Rules ShowHideCustomize; show; press Rules cElfEars; press Rules cElfEars; "
+            + "press Rules cEars; press Rules cEars; show; press Rules cPruzin; show", "Fame\t3000\n"));
+        Assert.Contains("elftext: 1000\nearstext: 1500\npruzintext: 3000", s[0]);
+        Assert.Contains("Fame: 500", s[1]);
+        Assert.DoesNotContain("earstext", s[1]);
+        Assert.DoesNotContain("ShopTitle", s[1]);
+        Assert.Contains("ShopTitle: BUY LIVES AND FAME TOKENS", s[2]);
+        foreach (string pref in new[] { "BoughtElfEars\tYes", "BoughtEars\tYes", "ElfEarsEnabled\tNo", "EarsEnabled\tYes", "BoughtPruzin\tFalse" })
+            Assert.Contains(pref, g.Prefs);
+    }
+
+    [Fact]
+    public void AmmoShopAndSpecialRounds()
+    {
+        using var g = new Game();
+        string[] s = Shows(Play(g, 2, "wait 0.5; press Rules OpenBulletShop; show; press Rules BuyExplosiveBullet; press Rules BuyExplosiveBullet; "
+            + "press Rules ChooseExplosiveAmmo; show; wait 1; clickon E_Head; wait 2; show", "AchievementUnlocked_2\tTrue\n"));
+        Assert.Contains("ExplosiveAmmo: X 0", s[0]);
+        Assert.Contains("AmmoCounter: ||\nAmmoName: RAZOR AMMO", s[1]);
+        Assert.Contains("AchievementNameText: HEADS WILL ROLL", s[2]);
+        Assert.Contains("ExplosiveAmmo\t1", g.Prefs);
+
+        foreach (var (ammo, name) in new[] { ("Instant", "THEY DIDN'T SEE IT COMING"), ("Antigrav", "FLY MY PRETTIES") })
+        {
+            Assert.Contains("AchievementNameText: " + name, Play(g, 2, Kill + "show", $"AchievementUnlocked_2\tTrue\nCurrentAmmo\t{ammo}Ammo\n{ammo}Ammo\t1\n"));
+            Assert.Contains(ammo + "Ammo\t0", g.Prefs);
+        }
+
+        // seed 22: the enemy aims at the gun's height, so a round fired at its muzzle as it shoots meets its bullet
+        string o = Play(g, 22, "wait 2.5; clickon E_Spawner; wait 5; show",
+            "AchievementUnlocked_2\tTrue\nAchievementUnlocked_13\tTrue\nCurrentAmmo\tAbsorbingAmmo\nAbsorbingAmmo\t1\n");
+        Assert.Contains("AchievementNameText: OM NOM NOM", o);
+        Assert.Contains("sound: Pistol", o);   // it flew on and disarmed the enemy
+        Assert.Contains("AbsorbingAmmo\t0", g.Prefs);
+    }
+
+    [Fact]
+    public void BuyLives()
+    {
+        using var g = new Game();
+        const string Shop = "wait 0.5; press Rules cElfEars; press IAP buy5lives; show";
+        string o = Play(g, 2, Shop, "Fame\t500\n");
+        Assert.Contains("Purchase failed", o);
+        Assert.Contains("lives 5, fame 500,", o);
+        Assert.Contains("Account\tDefault", g.Prefs);
+
+        o = Play(g, 2, Shop, "Fame\t500\n", "BILLING_PAID=1");
+        Assert.Contains("lives 10, fame 1700,", o);
+        Assert.Contains("Account\tVIP", g.Prefs);
+    }
+
+    [Fact]
+    public void OneAchievementPerRunShownSavedAndSent()
+    {
+        using var g = new Game();
+        string o = Play(g, 2, "wait 0.2; clickon E_Head; wait 6; show");   // a misfire, then shot dead
+        Assert.Contains("AchievementNameText: BABY STEPS: MY FIRST MISFIRE\nAchievementDescriptionText: Tried to shoot too early.", o);
+        Assert.Contains("deaths 1", o);
+        Assert.Contains("AchievementUnlocked_10\tTrue", g.Prefs);
+        Assert.Contains("AchievementUnlocked_11\tFalse", g.Prefs);
+        var gamer = JsonNode.Parse(g.Online)["Gamers"].AsObject().Single().Value;
+        Assert.Equal("7652b59f585e4e50a09d285216b6457e", (string)gamer["Achievements"].AsArray().Single());
+    }
+
+    // the tutorial pauses the first duel; hiding it must let the duel go on
+    [Fact]
+    public void HidingTheTutorialResumesTheDuel()
+    {
+        using var g = new Game();
+        File.WriteAllText(Path.Combine(g.Dir, "prefs.txt"), "Registered\tTrue\n");
+        string o = g.Run("wait 1; click 640 360; wait 2; seed 2; press MenuInterface PlaySurvival; wait 1; show; press Rules HideTutorial; "
+            + "wait 0.5; clickon E_Head; wait 3; show; quit", "DEVICE_ID=a");
+        Assert.Contains("TutorialText: TAP ON THE ENEMY TO SHOOT", o);
+        Assert.Contains("sound: Shot", o);
+        Assert.Contains("TutorialShown\tTrue", g.Prefs);
+    }
+}
