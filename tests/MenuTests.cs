@@ -67,6 +67,7 @@ public class MenuTests
         Assert.Contains("AudioValue: ENABLED", shows[0]);
         Assert.Contains("BloodValue: DISABLED", shows[1]);
         Assert.Contains("AudioValue: MUTE MUSIC", shows[1]);
+        Assert.Contains("mixers: sounds 0, music -100,", shows[2]);
         Assert.Contains("scene: Menu\nTranslated input fields.", shows[2]);
         foreach (string ru in new[] { "LanguageValue: РУССКИЙ", "LanguageLabel: ЯЗЫК", "BloodValue: ВЫКЛЮЧЕНО", "AudioValue: БЕЗ МУЗЫКИ", "SettingsBack: НАЗАД" })
             Assert.Contains(ru, shows[2]);
