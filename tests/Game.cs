@@ -25,10 +25,13 @@ public sealed class Game : IDisposable
         }
     }
 
-    // the commands, one a line; env: NAME=value pairs (DEVICE_ID, GAMEUP_OFFLINE, BILLING_PAID …)
+    // true: the host starts through PaidStart, with billing switched to paid
+    public bool Paid;
+
+    // the commands, one a line; env: NAME=value pairs (DEVICE_ID, GAMEUP_OFFLINE …)
     public string Run(string script, params string[] env)
     {
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, Paid ? "Tests.dll" : "Host.dll"))
         {
             WorkingDirectory = Dir,
             RedirectStandardInput = true,

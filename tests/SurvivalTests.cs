@@ -115,7 +115,8 @@ public class SurvivalTests
         Assert.Contains("lives 5, fame 500,", o);
         Assert.Contains("Account\tDefault", g.Prefs);
 
-        o = Play(g, 2, Shop, "Fame\t500\n", "BILLING_PAID=1");
+        g.Paid = true;
+        o = Play(g, 2, Shop, "Fame\t500\n");
         Assert.Contains("lives 10, fame 1700,", o);
         Assert.Contains("Account\tVIP", g.Prefs);
     }

@@ -1,6 +1,6 @@
 // Stands in for the OpenIAB billing plug-in (OnePF): an in-process store that answers unpaid.
-// Test-only switch: the environment variable BILLING_PAID=1, read here into OpenIAB.paid, makes purchases paid; nothing
-// in the game or the host sets it.
+// OpenIAB.paid makes purchases paid: only a test's own call sets it (tests/PaidStart.cs); nothing in the game, the host
+// or a setting does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,7 @@ namespace OnePF
 {
     public class OpenIAB
     {
-        public static bool paid = Environment.GetEnvironmentVariable("BILLING_PAID") == "1";
+        public static bool paid;
 
         // Tokens of every paid purchase; the online service's purchase check accepts only these.
         internal static readonly HashSet<string> tokens = new HashSet<string>();
