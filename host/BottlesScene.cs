@@ -52,14 +52,10 @@ static class BottlesScene
         Anim(player.Muzzle, "Off", ("Muzzle", 0.1f));
         player.Chamber = Obj("Chamber", player.Arm, 0, 0.1f);
         player.BulletSpawner = Obj("BulletSpawner", player.Arm, 0.6f, 0);
-        player.Shell = VersusScene.Shell();
+        player.Shell = Shell();
         player.FireRateReset = 0.2f;
 
-        GameObject bullet = Obj("Bullet", null, 0, 0, "P_Bullet");
-        Add<SpriteRenderer>(bullet);
-        Add<TrailRenderer>(bullet);
-        Box(bullet, 0.3f, 0.1f);
-        Body(bullet, true).gravityScale = 0;
+        GameObject bullet = Projectile(Obj("Bullet", null, 0, 0, "P_Bullet"), 0.3f);
         P_Bullet shot = Add<P_Bullet>(bullet);
         shot.enabled = false;
         shot.Rules = rules;

@@ -90,4 +90,23 @@ static class Build
         body.isKinematic = kinematic;
         return body;
     }
+
+    // a bullet: a sprite with a trail, flying straight by its velocity
+    public static GameObject Projectile(GameObject go, float width, string art = null)
+    {
+        Add<SpriteRenderer>(go).sprite = art == null ? null : Art(art);
+        Add<TrailRenderer>(go);
+        Body(go, true).gravityScale = 0;
+        Box(go, width, 0.1f);
+        return go;
+    }
+
+    // the shell prefab a shot ejects
+    public static GameObject Shell()
+    {
+        GameObject shell = Engine.Prefab(Obj("Shell"));
+        Add<SpriteRenderer>(shell).sprite = Art("Shell");
+        Body(shell, true);
+        return shell;
+    }
 }

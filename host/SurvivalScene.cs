@@ -200,7 +200,7 @@ static class SurvivalScene
         Anim(p.PlayerAnimation, "Idle", ("Player", 0.25f));
         p.Shell = Shell();
         p.Bullet = Engine.Prefab(Obj("P_Bullet", null, 0, 0, "P_Bullet"));
-        P_Bullet pb = Add<P_Bullet>(Projectile(p.Bullet, "Bullet"));
+        P_Bullet pb = Add<P_Bullet>(Projectile(p.Bullet, 0.2f, "Bullet"));
         pb.enabled = false;
         pb.Rules = r;
         pb.Player = p;
@@ -223,7 +223,7 @@ static class SurvivalScene
         e.Heads = Arts("EnemyHead", 3);
         e.Shell = p.Shell;
         e.Bullet = Engine.Prefab(Obj("E_Bullet", null, 0, 0, "E_Bullet"));
-        E_Bullet eb = Add<E_Bullet>(Projectile(e.Bullet, "EnemyBullet"));
+        E_Bullet eb = Add<E_Bullet>(Projectile(e.Bullet, 0.2f, "EnemyBullet"));
         eb.enabled = false;
         eb.Rules = r;
         eb.Player = p;
@@ -319,23 +319,6 @@ static class SurvivalScene
         if (!name.Contains("Torso"))
             Add<HingeJoint2D>(go);
         return go;
-    }
-
-    static GameObject Projectile(GameObject go, string art)
-    {
-        Add<SpriteRenderer>(go).sprite = Art(art);
-        Add<TrailRenderer>(go);
-        Body(go, true).gravityScale = 0;
-        Box(go, 0.2f, 0.1f);
-        return go;
-    }
-
-    static GameObject Shell()
-    {
-        GameObject shell = Engine.Prefab(Obj("Shell"));
-        Add<SpriteRenderer>(shell).sprite = Art("Shell");
-        Body(shell, true);
-        return shell;
     }
 
     static AudioSource Fx(string name, GameObject parent, float length = 0.5f)

@@ -83,21 +83,9 @@ static class VersusScene
     // the bullets Versus fires carry P_Bullet, awake, and fly straight
     static GameObject Bullet(string name, string tag)
     {
-        GameObject b = Obj(name, null, 0, 0, tag);
-        Add<SpriteRenderer>(b);
-        Add<TrailRenderer>(b);
-        Box(b, 0.3f, 0.1f);
-        Body(b, true).gravityScale = 0;
+        GameObject b = Projectile(Obj(name, null, 0, 0, tag), 0.3f);
         Add<P_Bullet>(b);
         return Engine.Prefab(b);
-    }
-
-    public static GameObject Shell()
-    {
-        GameObject s = Obj("Shell");
-        Add<SpriteRenderer>(s);
-        Body(s, true);
-        return Engine.Prefab(s);
     }
 
     // the wound template a bullet copies onto the hit part, and the drop it sprays
