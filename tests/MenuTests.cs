@@ -39,20 +39,24 @@ public class MenuTests
     public void CloudSaveAndLoad()
     {
         using var g = new Game();
+        File.WriteAllText(Path.Combine(g.Dir, "prefs.txt"), "Lives\t7\nKills\t12\nHighScore\t345\nLVL\t3\n");   // progress made before registering
         string o = g.Run(ToMenu + "press MenuInterface ShowRegistrationPanel; type RegEmail cy@example.com; type RegPassword longenough; "
             + "press MenuInterface Register; wait 1; press MenuInterface Show_Settings; press MenuInterface ChangeBlood; show; "
             + "press MenuInterface Back_From_Settings; show", "DEVICE_ID=a");
         string blood = Regex.Match(o, "BloodValue: (\\w+)").Groups[1].Value;
         Assert.Contains("All game data has been saved to online storage.", o);
         Assert.DoesNotContain("SavingLoading:", Shows(o)[1]);
-        Assert.Contains("\"Blood\": \"" + blood[0] + blood.Substring(1).ToLower() + "\"", g.Online);
+        foreach (string saved in new[] { "\"Blood\": \"" + blood[0] + blood.Substring(1).ToLower() + "\"", "\"Lives\": \"7\"", "\"Kills\": \"12\"", "\"HiScore\": \"345\"", "\"LVL\": \"3\"" })
+            Assert.Contains(saved, g.Online);
 
         File.Delete(Path.Combine(g.Dir, "prefs.txt"));
         o = g.Run(ToMenu + "type LoginEmail cy@example.com; type LoginPassword longenough; press MenuInterface LogIn; wait 1; "
-            + "press MenuInterface Show_Settings; show", "DEVICE_ID=b");
+            + "press MenuInterface Show_Settings; show; press MenuInterface Back_From_Settings; press MenuInterface Show_Statistics; show", "DEVICE_ID=b");
         Assert.Contains("All game data has been loaded from online storage.", o);
         Assert.Contains("BloodValue: " + blood, Shows(o)[0]);
         Assert.DoesNotContain("SavingLoading:", Shows(o)[0]);
+        Assert.Contains("HiScoreValue: 345", Shows(o)[1]);
+        Assert.Matches("^7, fame [0-9]+, level 3, .* kills 12,", Shows(o)[2]);
     }
 
     [Fact]

@@ -11,10 +11,19 @@ public class SurvivalTests
 
     static string Play(Game g, int seed, string script, string prefs = "", params string[] env)
     {
-        File.WriteAllText(Path.Combine(g.Dir, "prefs.txt"), "Registered\tTrue\nTutorialShown\tTrue\n" + prefs);
-        File.Delete(Path.Combine(g.Dir, "gameup.json"));   // a fresh online store, which the local progress fills
+        // a local stamp newer than the online one, so the local progress fills the online store
+        Guest(g, "TutorialShown\tTrue\nStamp\t999999999999999999\n" + prefs);
         return g.Run("wait 1; click 640 360; wait 2; seed " + seed + "; press MenuInterface PlaySurvival; " + script + "; quit",
             env.Append("DEVICE_ID=a").ToArray());
+    }
+
+    // a guest OKAY on a fresh online store, as a new player registers, then prefs lines added to that session's prefs
+    static void Guest(Game g, string prefs)
+    {
+        File.Delete(Path.Combine(g.Dir, "prefs.txt"));
+        File.Delete(Path.Combine(g.Dir, "gameup.json"));
+        g.Run("wait 1; click 640 360; wait 1; press MenuInterface ShowGuestPanel; type GuestNickname Ann; press MenuInterface Okay; quit", "DEVICE_ID=a");
+        File.AppendAllText(Path.Combine(g.Dir, "prefs.txt"), prefs);
     }
 
     // what each `show` printed (a load prints the scene's name too, without the counters)
@@ -139,7 +148,7 @@ public class SurvivalTests
     public void HidingTheTutorialResumesTheDuel()
     {
         using var g = new Game();
-        File.WriteAllText(Path.Combine(g.Dir, "prefs.txt"), "Registered\tTrue\n");
+        Guest(g, "");
         string o = g.Run("wait 1; click 640 360; wait 2; seed 2; press MenuInterface PlaySurvival; wait 1; show; press Rules HideTutorial; "
             + "wait 0.5; clickon E_Head; wait 3; show; quit", "DEVICE_ID=a");
         Assert.Contains("TutorialText: TAP ON THE ENEMY TO SHOOT", o);

@@ -32,8 +32,9 @@ namespace GameUp
         public void StorageGet(string key, Action<IDictionary<string, string>> onSuccess, Action<int, string> onError) =>
             Store.Request(onError, store =>
             {
-                Me(store).Storage.TryGetValue(key, out Dictionary<string, string> values);
-                return () => onSuccess(values ?? new Dictionary<string, string>());
+                if (!Me(store).Storage.TryGetValue(key, out Dictionary<string, string> values))
+                    throw new Refused(404, "not found");
+                return () => onSuccess(values);
             });
 
         public void StoragePut(string key, IDictionary<string, string> values, Action onSuccess, Action<int, string> onError) =>
