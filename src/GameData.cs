@@ -822,7 +822,7 @@ public class GameData : MonoBehaviour {
 						//Log achievement in the analytics
 						Analytics.CustomEvent ("Achievement", new Dictionary<string, object>
 							{
-								{ HeroicLabs.player_nickname + " unlocked achievement", texts.Key }
+								{ GameData.nickname + " unlocked achievement", texts.Key }
 							}
 						);
 					}, delegate(int status, string reason) {

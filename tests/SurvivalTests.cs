@@ -136,6 +136,7 @@ public class SurvivalTests
         using var g = new Game();
         string o = Play(g, 2, "wait 0.2; clickon E_Head; wait 6; show");   // a misfire, then shot dead
         Assert.Contains("AchievementNameText: BABY STEPS: MY FIRST MISFIRE\nAchievementDescriptionText: Tried to shoot too early.", o);
+        Assert.Contains("analytics: Achievement Ann unlocked achievement=BABY STEPS: MY FIRST MISFIRE", o);
         Assert.Contains("deaths 1", o);
         Assert.Contains("AchievementUnlocked_10\tTrue", g.Prefs);
         Assert.Contains("AchievementUnlocked_11\tFalse", g.Prefs);
