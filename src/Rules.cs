@@ -2612,6 +2612,7 @@ public class Rules : MonoBehaviour
 		purchaseSound.Play ();
 		BulletShop.SetActive (false);
 		Canvas.SetActive (true);
+		do_once3 = false;
 		CountAmmo();
 		Translator.Translate();
 	}
@@ -2655,7 +2656,8 @@ public class Rules : MonoBehaviour
 
 	/// <summary>
 	/// Draws one "|" per round of the equipped ammo. Example: 3 rounds gives "|||". The ammo name
-	/// is written only on the first call, because of do_once3, and is cleared for default ammo.
+	/// is written only on the first call after CloseBulletShop clears do_once3, so its translation
+	/// stays on each shot, and is cleared for default ammo.
 	/// </summary>
 	public void CountAmmo()
 	{

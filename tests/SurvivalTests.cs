@@ -94,13 +94,15 @@ public class SurvivalTests
     {
         using var g = new Game();
         string[] s = Shows(Play(g, 2, "wait 0.5; press Rules OpenBulletShop; show; press Rules BuyExplosiveBullet; press Rules BuyExplosiveBullet; "
-            + "press Rules ChooseExplosiveAmmo; show; wait 1; clickon E_Head; wait 2; show", "AchievementUnlocked_2\tTrue\n"));
+            + "press Rules BuyInstantBullet; press Rules BuyInstantBullet; press Rules ChooseExplosiveAmmo; show; "
+            + "press Rules OpenBulletShop; press Rules ChooseInstantAmmo; wait 0.5; clickon E_Head; wait 0.3; show", "AchievementUnlocked_2\tTrue\n"));
         Assert.Contains("ExplosiveAmmo: X 0", s[0]);
         Assert.Contains("AmmoCounter: ||\nAmmoName: RAZOR AMMO", s[1]);
-        Assert.Contains("AchievementNameText: HEADS WILL ROLL", s[2]);
-        Assert.Contains("ExplosiveAmmo\t1", g.Prefs);
+        Assert.Contains("AmmoCounter: |\nAmmoName: INSTANT AMMO", s[2]);   // a second choice in the same duel shows its name
+        Assert.Contains("AchievementNameText: THEY DIDN'T SEE IT COMING", s[2]);
+        Assert.Contains("ExplosiveAmmo\t2", g.Prefs);
 
-        foreach (var (ammo, name) in new[] { ("Instant", "THEY DIDN'T SEE IT COMING"), ("Antigrav", "FLY MY PRETTIES") })
+        foreach (var (ammo, name) in new[] { ("Explosive", "HEADS WILL ROLL"), ("Antigrav", "FLY MY PRETTIES") })
         {
             Assert.Contains("AchievementNameText: " + name, Play(g, 2, Kill + "show", $"AchievementUnlocked_2\tTrue\nCurrentAmmo\t{ammo}Ammo\n{ammo}Ammo\t1\n"));
             Assert.Contains(ammo + "Ammo\t0", g.Prefs);
