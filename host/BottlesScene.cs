@@ -62,6 +62,7 @@ static class BottlesScene
         shot.Player = player;
         shot.Holes = Arts("Hole", 2);
         shot.speed = 1000;
+        Trails(bullet);
         player.Bullet = Engine.Prefab(bullet);
 
         // the thrower, its bottle (Break) and the shards a bottle leaves; a bottle leaves at 30 to 75 units a

@@ -101,6 +101,13 @@ static class Build
         return go;
     }
 
+    // the shop's bullet trails on the player's bullet, hidden until P_Bullet switches on the worn one
+    public static void Trails(GameObject bullet)
+    {
+        foreach (string trail in new[] { "RainbowBullet", "HeartBullet", "ShadowBullet" })
+            Add<ParticleSystem>(Hidden(trail, bullet));
+    }
+
     // the shell prefab a shot ejects
     public static GameObject Shell()
     {

@@ -206,6 +206,7 @@ static class SurvivalScene
         pb.Player = p;
         pb.Holes = holeArt;
         pb.speed = 30f;
+        Trails(p.Bullet);
         Cosmetics(r, head, p.PlayerAnimation);
 
         // the enemy: one script, three variants of the body named "Enemy" (Rules shows one)

@@ -55,6 +55,12 @@ public class P_Bullet : MonoBehaviour {
 
             Rules.CountAmmo();
 
+            // The trail worn from the shop is the child of that name; "Default" has none and keeps the plain trail.
+            Transform trail = transform.Find(GameData.equipped_trail);
+            if (trail != null) {
+                trail.gameObject.SetActive(true);
+            }
+
             GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector3.right) * ((float)speed * GameData.bullet_speed_augment);
         }
 

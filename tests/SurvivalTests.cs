@@ -87,6 +87,10 @@ public class SurvivalTests
         Assert.Contains("ShopTitle: BUY LIVES AND FAME TOKENS", s[2]);
         foreach (string pref in new[] { "BoughtElfEars\tYes", "BoughtEars\tYes", "ElfEarsEnabled\tNo", "EarsEnabled\tYes", "BoughtPruzin\tFalse" })
             Assert.Contains(pref, g.Prefs);
+
+        // the worn trail is on the shot's bullet: a press aimed at it while the bullet flies finds it
+        string o = Play(g, 2, "wait 0.5; press Rules cRainbowBullet; press Rules cRainbowBullet; wait 1; clickon E_Head; wait 0.3; press RainbowBullet Worn");
+        Assert.Contains("SendMessage Worn has no receiver!", o);
     }
 
     [Fact]

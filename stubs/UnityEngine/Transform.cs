@@ -67,6 +67,9 @@ namespace UnityEngine
             }
         }
 
+        // a direct child by name, active or not
+        public Transform Find(string name) => children.Find(c => c.gameObject.name == name);
+
         public Vector3 TransformDirection(Vector3 direction) => rotation.Rotate(direction);
 
         internal Vector3 TransformPoint(Vector3 point) => position + rotation.Rotate(Vector3.Scale(lossyScale, point));
