@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
     const string ToMenu = "wait 1; click 640 360; wait 1; ";
-    const string Guest = ToMenu + "press MenuInterface ShowGuestPanel; type GuestNickname Ann; press MenuInterface Okay; wait 1; ";
+    internal const string Guest = ToMenu + "press MenuInterface ShowGuestPanel; type GuestNickname Ann; press MenuInterface Okay; wait 1; ";
 
     // the text of each show, in order (each ends at its counters line)
     static string[] Shows(string output) => output.Split("\nlives ");

@@ -22,7 +22,7 @@ public class SurvivalTests
     {
         File.Delete(Path.Combine(g.Dir, "prefs.txt"));
         File.Delete(Path.Combine(g.Dir, "gameup.json"));
-        g.Run("wait 1; click 640 360; wait 1; press MenuInterface ShowGuestPanel; type GuestNickname Ann; press MenuInterface Okay; quit", "DEVICE_ID=a");
+        g.Run(MenuTests.Guest + "quit", "DEVICE_ID=a");
         File.AppendAllText(Path.Combine(g.Dir, "prefs.txt"), prefs);
     }
 
