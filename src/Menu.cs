@@ -420,6 +420,12 @@ public class Menu : MonoBehaviour {
 			print ("Player's nickname: " + gamer.Nickname);
 			GameData.nickname = gamer.Nickname;
 			
+			// The lists are still downloading when the reply comes first, so the lookup runs again
+			// once both have finished.
+			if (!ban_list.isDone || !vip_list.isDone) {
+				StartCoroutine(GetPlayerNicknameWhenListsLoaded());
+				return;
+			}
 			
 			//Just checks if loaded successfully and switches the account to 'Cheater' type
 			if (ban_list.isDone) {
@@ -465,6 +471,13 @@ public class Menu : MonoBehaviour {
 				Debug.LogWarning(status + ": " + reason);
 			}
 		});
+	}
+	
+	private IEnumerator GetPlayerNicknameWhenListsLoaded() {
+		while (!ban_list.isDone || !vip_list.isDone) {
+			yield return null;
+		}
+		GetAndShowPlayerNickname();
 	}
 	
 	public void ShowSavingLoadingState(string state) {

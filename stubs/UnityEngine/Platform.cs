@@ -245,9 +245,12 @@ namespace UnityEngine
         }
     }
 
-    // Reads the address's last part from the folder named by the environment variable SITE (default stubs/site).
+    // Reads the address's last part from the folder named by the environment variable SITE (default stubs/site);
+    // as a download does, it is done from the next frame on.
     public class WWW
     {
+        readonly int frame = Engine.frameCount;
+
         public WWW(string url)
         {
             string folder = Environment.GetEnvironmentVariable("SITE");
@@ -263,7 +266,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isDone => true;
+        public bool isDone => Engine.frameCount > frame;
 
         public string text { get; }
         public string error { get; }
