@@ -212,7 +212,7 @@ public class GameData : MonoBehaviour {
 		//If the loaded scene is beyond the first two
 		if (SceneManager.GetActiveScene().buildIndex > 1) {
 			//Set timestamp
-			timestamp = DateTime.Now.ToString ("yyyyMMddHHmmssffff");
+			timestamp = DateTime.UtcNow.ToString ("yyyyMMddHHmmssffff");
 
 			//If account is VIP
 			if (account == "VIP") {

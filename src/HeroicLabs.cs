@@ -44,14 +44,20 @@ public class HeroicLabs : MonoBehaviour {
 				online = true;
 				if (session != null) 
 				{
-					// A failed session ping only logs; the stale session is kept and no new guest
-					// login is attempted.
+					// A session that fails its ping is replaced by a new guest login, as when none
+					// was stored.
 					session.Ping(delegate()
 					{
 						print ("Successfully continued previous session.");
 					},
 					delegate(int status, string reason) {
 						print ("Can't continue previous session.");
+						Client.LoginAnonymous ((string)GameData.device_uid, delegate(SessionClient new_guest_session) {
+							session = new_guest_session;
+							ObscuredPrefs.SetString("Session", session.Serialize());
+						}, delegate(int login_status, string login_reason) {
+							Debug.LogWarning (login_status + ": " + login_reason);
+						});
 					});
 				}
 				else
@@ -136,8 +142,9 @@ public class HeroicLabs : MonoBehaviour {
 				GameObject.Find ("MenuInterface").SendMessage ("ShowSavingLoadingState", "SAVING");
 				Dictionary<string, string> timestamp = new Dictionary<string, string>();
 				// The format sorts and compares as a number, e.g. 2:05:07.1234 pm on the 9th of a
-				// month gives "yyyyMM09140507" followed by "1234".
-				timestamp.Add("Time", System.DateTime.Now.ToString("yyyyMMddHHmmssffff"));
+				// month gives "yyyyMM09140507" followed by "1234". It is UTC, so stamps from devices
+				// in other time zones compare in the order they were made.
+				timestamp.Add("Time", System.DateTime.UtcNow.ToString("yyyyMMddHHmmssffff"));
 				// The stamp write is not awaited, so the stamp can land even if the data write
 				// that follows fails.
 				session.StoragePut("Stamp", timestamp,
@@ -233,6 +240,7 @@ public class HeroicLabs : MonoBehaviour {
 				catch (Exception e) {
 					print (e);
 				}
+				bool save_failed = false;
 				session.StoragePut("DEUL", dictionary, 
 					            delegate()
 					            {
@@ -241,14 +249,16 @@ public class HeroicLabs : MonoBehaviour {
 									GameObject.Find ("MenuInterface").SendMessage ("HideSavingLoadingState");
 					            },
 					            delegate (int status, string reason){
+									// A failed write hides the saving state too and ends the wait below.
+									save_failed = true;
+									GameObject.Find ("MenuInterface").SendMessage ("HideSavingLoadingState");
 									if (status >= 500) {
 										Debug.LogError (status + ": " + reason);
 									} else {
 										Debug.LogWarning (status + ": " + reason);
 									}});
-				// If the data write fails this flag is never set and the coroutine polls once a
-				// second indefinitely; the flag is also never reset here.
-				while (!saved_game_data_to_online_storage){
+				// Polls once a second until the write is answered; the flag is never reset here.
+				while (!saved_game_data_to_online_storage && !save_failed){
 					yield return new WaitForSeconds(1.0f);
 				}
 			}
@@ -265,7 +275,7 @@ public class HeroicLabs : MonoBehaviour {
 				Dictionary<string, string> timestamp = new Dictionary<string, string>();
 				// Refreshing the stamp first makes the next comparison see the online copy as
 				// newer than an older local stamp.
-				timestamp.Add("Time", System.DateTime.Now.ToString("yyyyMMddHHmmssffff"));
+				timestamp.Add("Time", System.DateTime.UtcNow.ToString("yyyyMMddHHmmssffff"));
 				session.StoragePut("Stamp", timestamp,
 					delegate() {},
 					delegate (int status, string reason){
@@ -275,6 +285,7 @@ public class HeroicLabs : MonoBehaviour {
 							Debug.LogWarning (status + ": " + reason);
 						}
 					});
+				bool load_failed = false;
 				session.StorageGet("DEUL",
 				                   delegate(IDictionary<string, string> dictionary) {
 					try 
@@ -549,8 +560,9 @@ public class HeroicLabs : MonoBehaviour {
 				},
 				            			delegate (int status, string reason){
 											// A failed read falls back to saving local data, which
-											// sets the save flag, not the load flag the loop below
-											// waits on.
+											// reports back to the menu itself, and ends the wait
+											// below.
+											load_failed = true;
 											StartCoroutine(SaveEverything ());
 											if (status >= 500) {
 												Debug.LogError (status + ": " + reason);
@@ -558,9 +570,8 @@ public class HeroicLabs : MonoBehaviour {
 												Debug.LogWarning (status + ": " + reason);
 											}
 										});
-				// Polls once a second until the read callback succeeds; this flag is also never
-				// reset here.
-				while (!loaded_game_data_from_online_storage){
+				// Polls once a second until the read is answered; the flag is never reset here.
+				while (!loaded_game_data_from_online_storage && !load_failed){
 					yield return new WaitForSeconds(1.0f);
 				}
 		}

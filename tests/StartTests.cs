@@ -19,6 +19,12 @@ public class StartTests
         Assert.Contains("LogInButton: LOG IN", o);
         Assert.Matches(@"(?m)^Session\t\w+", g.Prefs);
         Assert.Contains("Successfully continued previous session.", g.Run("wait 1", "DEVICE_ID=a"));
+
+        // a stored session that the service no longer knows is replaced by a new guest login
+        File.WriteAllText(Path.Combine(g.Dir, "prefs.txt"), Regex.Replace(g.Prefs, @"(?m)^Session\t\w+", "Session\tstale"));
+        o = g.Run(MenuTests.Guest, "DEVICE_ID=a");
+        Assert.Contains("Player's nickname: Ann", o);
+        Assert.Contains("All game data has been saved to online storage.", o);
     }
 
     [Fact]
