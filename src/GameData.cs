@@ -326,8 +326,8 @@ public class GameData : MonoBehaviour {
 		if (lives <= 0) {
 			lives = 0;
 		}
-		if (fame_tokens <= 100) {
-			fame_tokens = 100000;
+		if (fame_tokens <= 0) {
+			fame_tokens = 0;
 		}
 		//Difficulty modifier check
 		if (difficulty <= 1.0f) {

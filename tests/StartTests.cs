@@ -46,13 +46,13 @@ public class StartTests
         Assert.Contains("Trying to load application data from device.", o);
         Assert.Contains("Connected to Heroic Labs.", o);
         Assert.Contains("scene: Intro", o);
-        foreach (string kept in new[] { "Lives\t5", "LVL\t1", "Fame\t100000", "AchievementUnlocked_0\tFalse", "AchievementUnlocked_40\tFalse" })
+        foreach (string kept in new[] { "Lives\t5", "LVL\t1", "Fame\t0", "AchievementUnlocked_0\tFalse", "AchievementUnlocked_40\tFalse" })
             Assert.Contains(kept, g.Prefs);
 
         File.WriteAllText(Path.Combine(g.Dir, "prefs.txt"), g.Prefs.Replace("Lives\t5", "Lives\t-3").Replace("LVL\t1", "LVL\t0")
-            .Replace("Kills\t0", "Kills\t7").Replace("Speed\t1", "Speed\t12"));
+            .Replace("Kills\t0", "Kills\t7").Replace("Fame\t0", "Fame\t50").Replace("Speed\t1", "Speed\t12"));
         o = g.Run("wait 1; show; quit", "DEVICE_ID=a");
-        Assert.Contains("lives 0, fame 100000, level 1, experience 0, score 0, wave 0, kills 7", o);
+        Assert.Contains("lives 0, fame 50, level 1, experience 0, score 0, wave 0, kills 7", o);
         Assert.Contains("Speed\t10", g.Prefs);
     }
 

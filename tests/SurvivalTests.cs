@@ -35,19 +35,19 @@ public class SurvivalTests
     {
         using var g = new Game();
         string[] s = Shows(Play(g, 2, Kill + "show; swipe 640 300 400; wait 1; show"));
-        Assert.Matches(@"fame 100100, level 1, experience 1\d\d\.\d+, score 1, wave 1, kills 1,", s[0]);
+        Assert.Matches(@"fame 100, level 1, experience 1\d\d\.\d+, score 1, wave 1, kills 1,", s[0]);
         Assert.Contains("SwipeUp: SWIPE UP FOR THE NEXT DUEL\nLevel: 1\nDifficulty: 1.10", s[0]);
         Assert.Contains("Wave: 2", s[1]);
         Assert.Contains("score 1, wave 2, kills 1, deaths 0, innocents 0, difficulty 1.2,", s[1]);
 
-        string o = Play(g, 14, Kill + "show");   // an innocent killed
+        string o = Play(g, 14, Kill + "show", "Fame\t1000\n");   // an innocent killed
         Assert.Contains("sound: Boo", o);
-        Assert.Contains("fame 99850, level 1", o);
+        Assert.Contains("fame 850, level 1", o);
         Assert.Contains("score 0, wave 1, kills 1, deaths 0, innocents 1", o);
 
         o = Play(g, 15, "wait 5; show");   // an innocent spared
         Assert.Contains("sound: Cheer", o);
-        Assert.Contains("fame 100100, level 1", o);
+        Assert.Contains("fame 100, level 1", o);
         Assert.Contains("score 1, wave 1, kills 0, deaths 0, innocents 0", o);
     }
 
@@ -55,10 +55,10 @@ public class SurvivalTests
     public void DeathContinueAndLevelUp()
     {
         using var g = new Game();
-        string[] s = Shows(Play(g, 2, Kill + "swipe 640 300 400; wait 7; show; press Rules Continue; wait 1; show"));
+        string[] s = Shows(Play(g, 2, Kill + "swipe 640 300 400; wait 7; show; press Rules Continue; wait 1; show", "Fame\t1000\n"));
         Assert.Contains("DeathScreenScore: NEW HI-SCORE: 1\nBuyLifeText: CONTINUE", s[0]);
-        Assert.Matches("lives 5, fame 99900, .* score 0, wave 0, kills 1, deaths 1", s[0]);
-        Assert.Matches("lives 4, fame 99900, .* score 1, wave 3, kills 1, deaths 1, innocents 0, difficulty 1.3", s[1]);
+        Assert.Matches("lives 5, fame 900, .* score 0, wave 0, kills 1, deaths 1", s[0]);
+        Assert.Matches("lives 4, fame 900, .* score 1, wave 3, kills 1, deaths 1, innocents 0, difficulty 1.3", s[1]);
         var boards = JsonNode.Parse(g.Online)["Leaderboards"];
         Assert.Equal(2, (int)boards["YOUR_WAVES_LEADERBOARD_ID"].AsObject().Single().Value);
         Assert.Equal(1, (int)boards["YOUR_LIFETIME_LEADERBOARD_ID"].AsObject().Single().Value);
@@ -89,7 +89,7 @@ public class SurvivalTests
             Assert.Contains(pref, g.Prefs);
 
         // the worn trail is on the shot's bullet: a press aimed at it while the bullet flies finds it
-        string o = Play(g, 2, "wait 0.5; press Rules cRainbowBullet; press Rules cRainbowBullet; wait 1; clickon E_Head; wait 0.3; press RainbowBullet Worn");
+        string o = Play(g, 2, "wait 0.5; press Rules cRainbowBullet; press Rules cRainbowBullet; wait 1; clickon E_Head; wait 0.3; press RainbowBullet Worn", "Fame\t5000\n");
         Assert.Contains("SendMessage Worn has no receiver!", o);
     }
 
