@@ -2498,19 +2498,19 @@ public class Rules : MonoBehaviour
 		BulletShop.SetActive (true);
 		Canvas.SetActive (false);
 		click.Play ();
-		if(GameData.level >= 1)
+		if(GameData.level >= 2)
 		{
 			Lock02.SetActive(false);
 		}
-		if(GameData.level >= 1)
+		if(GameData.level >= 5)
 		{
 			Lock05.SetActive(false);
 		}
-		if(GameData.level >= 1)
+		if(GameData.level >= 10)
 		{
 			Lock10.SetActive(false);
 		}
-		if(GameData.level >= 1)
+		if(GameData.level >= 12)
 		{
 			Lock12.SetActive(false);
 		}

@@ -97,10 +97,12 @@ public class SurvivalTests
     public void AmmoShopAndSpecialRounds()
     {
         using var g = new Game();
-        string[] s = Shows(Play(g, 2, "wait 0.5; press Rules OpenBulletShop; show; press Rules BuyExplosiveBullet; press Rules BuyExplosiveBullet; "
+        string o = Play(g, 2, "wait 0.5; press Rules OpenBulletShop; show; press Lock02 Shown; press Rules BuyExplosiveBullet; press Rules BuyExplosiveBullet; "
             + "press Rules BuyInstantBullet; press Rules BuyInstantBullet; press Rules ChooseExplosiveAmmo; show; "
-            + "press Rules OpenBulletShop; press Rules ChooseInstantAmmo; wait 0.5; clickon E_Head; wait 0.3; show", "AchievementUnlocked_2\tTrue\n"));
+            + "press Rules OpenBulletShop; press Rules ChooseInstantAmmo; wait 0.5; clickon E_Head; wait 0.3; show", "AchievementUnlocked_2\tTrue\n");
+        string[] s = Shows(o);
         Assert.Contains("ExplosiveAmmo: X 0", s[0]);
+        Assert.Contains("SendMessage Shown has no receiver!", o);   // razor ammo stays locked until level 2
         Assert.Contains("AmmoCounter: ||\nAmmoName: RAZOR AMMO", s[1]);
         Assert.Contains("AmmoCounter: |\nAmmoName: INSTANT AMMO", s[2]);   // a second choice in the same duel shows its name
         Assert.Contains("AchievementNameText: THEY DIDN'T SEE IT COMING", s[2]);
@@ -113,7 +115,7 @@ public class SurvivalTests
         }
 
         // seed 22: the enemy aims at the gun's height, so a round fired at its muzzle as it shoots meets its bullet
-        string o = Play(g, 22, "wait 2.5; clickon E_Spawner; wait 5; show",
+        o = Play(g, 22, "wait 2.5; clickon E_Spawner; wait 5; show",
             "AchievementUnlocked_2\tTrue\nAchievementUnlocked_13\tTrue\nCurrentAmmo\tAbsorbingAmmo\nAbsorbingAmmo\t1\n");
         Assert.Contains("AchievementNameText: OM NOM NOM", o);
         Assert.Contains("sound: Pistol", o);   // it flew on and disarmed the enemy
