@@ -1665,8 +1665,8 @@ public class Rules : MonoBehaviour
 				{
 					// Once the timer is used up, speed comes back gradually at 2 per second of
 					// unscaled frames. Example: from 0.25, at deltaTime 0.02 it takes roughly 19
-					// frames to pass 1. It then snaps to exactly 1 and the timer is refilled for
-					// the next kill.
+					// frames to pass 1. It then snaps to exactly 1; the timer is refilled for the
+					// next kill only once both sides are alive, so one death slows time once.
 					Time.timeScale += 2 * Time.deltaTime;
 				}
 				if(Time.timeScale > 1f)
@@ -1677,7 +1677,10 @@ public class Rules : MonoBehaviour
 					{
 						Time.timeScale = 1f;
 					}
-					SlomoTimer = SlomoTimerReset;
+					if(!Player.Dead && !Enemy.Dead)
+					{
+						SlomoTimer = SlomoTimerReset;
+					}
 					Slowmo = false;
 				}
 			}

@@ -40,8 +40,9 @@ public class SurvivalTests
         Assert.Contains("Wave: 2", s[1]);
         Assert.Contains("score 1, wave 2, kills 1, deaths 0, innocents 0, difficulty 1.2,", s[1]);
 
-        string o = Play(g, 14, Kill + "show", "Fame\t1000\n");   // an innocent killed
+        string o = Play(g, 14, Kill + "wait 2; show", "Fame\t1000\n");   // an innocent killed, in a slow-motion duel
         Assert.Contains("sound: Boo", o);
+        Assert.Contains("timeScale 1\n", o);   // slowed once, then back to full speed
         Assert.Contains("fame 850, level 1", o);
         Assert.Contains("score 0, wave 1, kills 1, deaths 0, innocents 1", o);
 
