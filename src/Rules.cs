@@ -1051,7 +1051,7 @@ public class Rules : MonoBehaviour
 	public void hideShop()
 	{
 		click.Play ();
-		buylivescont.SetActive (true);
+		buylivescont.SetActive (!Customize.activeSelf);
 		shop.SetActive(false);
 	}
 
@@ -1403,7 +1403,7 @@ public class Rules : MonoBehaviour
 				rainbowbul.GetComponent<ParticleSystem> ().startColor = new Color (1f, 1f, 1f, 1f);
 				GameData.equipped_trail = "RainbowBullet";
 			} else {
-				rainbowbul.GetComponent<ParticleSystem> ().startColor = new Color (1f, 1f, 1f, 0.03f);
+				rainbowbul.GetComponent<ParticleSystem> ().startColor = new Color (1f, 1f, 1f, 0.3f);
 			}
 
 			if (ObscuredPrefs.GetString ("HeartBulletEnabled") == "Yes") {

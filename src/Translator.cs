@@ -1356,7 +1356,7 @@ public class Translator : MonoBehaviour {
 					break;
 
 				case "THE DEUL IS OVER":
-					t.text = "O DUELO ACABAА";
+					t.text = "O DUELO ACABA";
 					break;
 
 				case "TAP HERE OR SWIPE UP TO CONTINUE":
