@@ -22,18 +22,22 @@ public class ThrowingBottles : MonoBehaviour {
 		bullets = GameObject.FindGameObjectsWithTag ("P_Bullet");
 		bottles = GameObject.FindGameObjectsWithTag ("Bottle");
 		if(GameData.pause == false){
+			bool near = false;
 			foreach(GameObject bullet in bullets){
 				foreach(GameObject bottle in bottles){
-					// Any bullet within 5 units of any bottle drops time to 0.05; a later far pair
-					// in the same loop restores it to 1, so the result depends on pair order.
+					// Any bullet within 5 units of any bottle drops time to 0.05, whatever the
+					// other pairs.
 					if (Vector3.Distance(bullet.transform.position, bottle.transform.position) <= 5) {
-						Time.timeScale = 0.05f;
-					} else {
-						if (Time.timeScale < 1) {
-							Time.timeScale = 1;
-						}
+						near = true;
 					}
 				}
+			}
+			// With no near pair left, even when no bullet is left, this slow motion ends; the
+			// death slow motion of Update is left alone.
+			if (near) {
+				Time.timeScale = 0.05f;
+			} else if (Time.timeScale == 0.05f) {
+				Time.timeScale = 1;
 			}
 		}
 	}

@@ -18,5 +18,10 @@ public class BottlesTests
         Assert.Equal(new[] { 0, 50, 250, 300, 250, 250 }, fame.Select(f => f - fame[0]));   // a bottle hit the player: -50
         Assert.Single(Regex.Matches(o, "^RetryText: TRY AGAIN$", RegexOptions.Multiline));    // after the kill, gone after Restart
         Assert.Matches(@"RetryText: TRY AGAIN\n(.*\n)*sound: Reload\n(.*\n)*scene: Bottles\n", o);
+
+        // a bottle shot close to the player slows time, which comes back once the bullet is gone
+        o = g.Run("wait 1; click 640 360; wait 1; seed 1; press MenuInterface PlayBottles; wait 0.5; click 640 36; wait 0.65"
+            + "; clickon Bottle(Clone); wait 0.05; show; wait 3; show", "GAMEUP_OFFLINE=1");
+        Assert.Matches(@"timeScale 0.05\n(.*\n)*.*timeScale 1\n", o);
     }
 }
