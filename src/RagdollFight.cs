@@ -38,9 +38,12 @@ public class RagdollFight : MonoBehaviour {
 	void Update () {
        
 		if (allow_move) {
-		// Power is reset to max_power every frame before the drain or refill, so the later clamps
-		// always leave it near max_power and a held grab never exhausts it.
-		power = max_power;
+		// A release is read here, every frame, so no frame without a physics step misses it.
+		if (Input.GetMouseButtonUp(0))
+		{
+		grabbed = false;
+		}
+		// A held grab drains the power, which refills once the limb is let go.
 		if (Input.GetMouseButton(0) && grabbed){
 		power -=  Time.deltaTime;
 		}else{
@@ -143,11 +146,6 @@ void LateUpdate() {
                         }
                     }
                 }
-            }
-            if (Input.GetMouseButtonUp(0))
-            {
-
-                grabbed = false;
             }
         }
         else

@@ -17,6 +17,9 @@ public class RagdollTests
         Assert.Contains("fame 3,", fight);                          // three hits, three tokens of 1
         Assert.Matches(@"YOU WIN\n(.*\n)*scene: Ragdoll\n(.*\n)*scene: Menu\n", fight);
         Assert.DoesNotContain("YOU WIN", fight.Substring(fight.LastIndexOf("scene: Ragdoll")));
+
+        // a hold outlasts the power: the hand, swung about the pointer between the fighters, is let go and flies on into the computer
+        Assert.Contains("fame 4,", g.Run(ToFight + "; hold 640 396 8; show", "GAMEUP_OFFLINE=1"));
     }
 
     [Fact]
