@@ -199,8 +199,8 @@ public class Versus : MonoBehaviour {
 			GameObject.Find("Lightb").GetComponent<Light>().range = 150; }
 		}
 		
-		// Reads bulb.gameObject without checking bulb first, unlike the checks above.
-		if(bulb.gameObject == null) {
+		// A shot bulb is destroyed, and then compares equal to null.
+		if(bulb == null) {
 			bulbLight.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 1f);
 			
 			if(GameObject.Find("Lightb")) {
@@ -223,23 +223,28 @@ public class Versus : MonoBehaviour {
 		P_Bullets = GameObject.FindGameObjectsWithTag("P_Bullet");
 		E_Bullets = GameObject.FindGameObjectsWithTag("E_Bullet");
 		
+		bool bulletsNear = false;
 		foreach(GameObject Ps in P_Bullets)
 		{
 			foreach(GameObject Es in E_Bullets)
 			{
-				// The time scale is rewritten for every pair, so the last pair checked decides it.
-				// One close pair can be overridden by a later pair that is far apart. Once
-				// bulletsMet is set, slow motion stops.
+				// Any close pair slows time, whatever the other pairs. Once bulletsMet is set,
+				// slow motion stops.
 				if(!bulletsMet && Vector3.Distance(Ps.transform.position, Es.transform.position) <= 4f)
 				{
-					// 0.02 runs the game at one fiftieth of normal speed.
-					Time.timeScale = 0.02f;
-				}
-				else
-				{
-					Time.timeScale = 1;
+					bulletsNear = true;
 				}
 			}
+		}
+		if(bulletsNear)
+		{
+			// 0.02 runs the game at one fiftieth of normal speed.
+			Time.timeScale = 0.02f;
+		}
+		else if(Time.timeScale == 0.02f)
+		{
+			// With no close pair left, even when one of the bullets is gone, time runs normally again.
+			Time.timeScale = 1;
 		}
 		
 		// The round ends when either player dies, or when both misfire or both lose their guns. A
@@ -322,11 +327,11 @@ public class Versus : MonoBehaviour {
 		
 		
 		
-		// Touch indexes 0 and 1 are read without checking Input.touchCount.
+		// Touch indexes 0 and 1 are read only while that many fingers are down.
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WP8Player) {
 			
 				bool p1_touched = false;
-				if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch (0).fingerId)) {
+				if (Input.touchCount > 0 && !EventSystem.current.IsPointerOverGameObject(Input.GetTouch (0).fingerId)) {
 					if (Input.GetTouch (0).phase == TouchPhase.Began) {
 						if(Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).x > Camera.main.transform.position.x) {
 						p1_point = Mathf.Atan2 (Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).y - p1_Shoulder.transform.position.y, Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).x - p1_Shoulder.transform.position.x);
@@ -335,18 +340,18 @@ public class Versus : MonoBehaviour {
 				}
 				// The second finger is only tried when the first did not land on this half. This
 				// lets both players tap at the same time.
-				if (!p1_touched) {
+				if (!p1_touched && Input.touchCount > 1) {
 					if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch (1).fingerId)) {
 					if (Input.GetTouch (1).phase == TouchPhase.Began) {
 						if(Camera.main.ScreenToWorldPoint (Input.GetTouch (1).position).x > Camera.main.transform.position.x) {
 						p1_point = Mathf.Atan2 (Camera.main.ScreenToWorldPoint (Input.GetTouch (1).position).y - p1_Shoulder.transform.position.y, Camera.main.ScreenToWorldPoint (Input.GetTouch (1).position).x - p1_Shoulder.transform.position.x);
+						p1_touched = true;
 					}}
 				}
 				}
 			
-			// p1_point is a field, so the last accepted aim is kept and re-checked every frame
-			// even with no new touch. After reload, this branch can fire again without a tap.
-			if(p1_point >= -1.70f && p1_point <= 0.48f) {
+			// Only a tap on this half in this frame aims and fires; p1_point keeps the last aim.
+			if(p1_touched && p1_point >= -1.70f && p1_point <= 0.48f) {
 			p1_Shoulder.transform.eulerAngles = new Vector3(0, 0, p1_point * Mathf.Rad2Deg);
 			
 			if(timer > 0){p1_Misfire = true;}
@@ -443,7 +448,7 @@ public class Versus : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WP8Player) {
 			
 				bool p2_touched = false;
-				if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch (0).fingerId)) {
+				if (Input.touchCount > 0 && !EventSystem.current.IsPointerOverGameObject(Input.GetTouch (0).fingerId)) {
 					if (Input.GetTouch (0).phase == TouchPhase.Began) {
 			if(Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).x < Camera.main.transform.position.x) {
 			p2_point = Mathf.Atan2 (p2_Shoulder.transform.position.y - Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).y, p2_Shoulder.transform.position.x - Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).x);
@@ -451,16 +456,17 @@ public class Versus : MonoBehaviour {
 					}}
 				}
 				// Same scheme as player 1, with the left half of the screen.
-				if (!p2_touched) {
+				if (!p2_touched && Input.touchCount > 1) {
 					if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch (1).fingerId)) {
 					if (Input.GetTouch (1).phase == TouchPhase.Began) {
 			if(Camera.main.ScreenToWorldPoint (Input.GetTouch (1).position).x < Camera.main.transform.position.x) {
 			p2_point = Mathf.Atan2 (p2_Shoulder.transform.position.y - Camera.main.ScreenToWorldPoint (Input.GetTouch (1).position).y, p2_Shoulder.transform.position.x - Camera.main.ScreenToWorldPoint (Input.GetTouch (1).position).x);
+			p2_touched = true;
 					}}
 				}
 				}
 			
-			if(p2_point >= -0.7f && p2_point <= 0.6f) {
+			if(p2_touched && p2_point >= -0.7f && p2_point <= 0.6f) {
 			p2_Shoulder.transform.eulerAngles = new Vector3(0, 0, p2_point * Mathf.Rad2Deg);
 			
 			if(timer > 0){p2_Misfire = true;}
