@@ -102,7 +102,7 @@ public class E_Bullet : MonoBehaviour {
 
             GameObject floorHole = new GameObject("Floor_Hole");
             floorHole.transform.position = transform.position;
-            floorHole.transform.rotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+            floorHole.transform.rotation = Quaternion.identity;
             floorHole.AddComponent<SpriteRenderer>();
             floorHole.GetComponent<SpriteRenderer>().sprite = Holes[Random.Range(0, Holes.Length)];
             floorHole.GetComponent<SpriteRenderer>().sortingLayerName = "Blood";

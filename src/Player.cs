@@ -273,11 +273,10 @@ public class Player : MonoBehaviour
         }
         else if (SceneManager.GetActiveScene().name == "Bottles")
         {
-            // The && operators bind tighter than ||, so Rules.BulletsCollideHappened alone opens
-            // the follow-up fire window even when the player is dead, has lost the gun or
-            // misfired. Inside the left-hand group the scene test is always true, which makes
-            // Enemy.Dead and Enemy.GunLost irrelevant.
-            if (ShotMade && !Misfired && !GunLost && !Dead && (SceneManager.GetActiveScene().name == "Bottles" || Enemy.Dead || Enemy.GunLost) || Rules.BulletsCollideHappened)
+            // The follow-up fire window needs a living, armed player who has not misfired, even
+            // after bullets collided. Inside the group the scene test is always true, which makes
+            // Enemy.Dead, Enemy.GunLost and Rules.BulletsCollideHappened irrelevant.
+            if (ShotMade && !Misfired && !GunLost && !Dead && (SceneManager.GetActiveScene().name == "Bottles" || Enemy.Dead || Enemy.GunLost || Rules.BulletsCollideHappened))
             {
                 FireRate -= Time.deltaTime;
                 if (FireRate <= 0)

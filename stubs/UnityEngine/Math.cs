@@ -108,7 +108,7 @@ namespace UnityEngine
             this.w = w;
         }
 
-        internal static Quaternion identity => new Quaternion(0, 0, 0, 1);
+        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
         // Rotates so that +z points along forward, with +y up, as Unity's LookRotation does.
         public static Quaternion LookRotation(Vector3 forward)
