@@ -14,7 +14,7 @@ public class RagdollTests
         string fight = o.Substring(o.IndexOf("scene: Ragdoll\n"));
         Assert.Matches(@"sound: Punch\n(.*\n)*sound: GirlGasp\nsound: Cheer\n", fight);
         Assert.Contains("Player (1) Result: YOU WIN", fight);
-        Assert.Contains("fame 3,", fight);                          // three hits, three tokens of 1
+        Assert.Contains("fame 3,", fight);                               // three hits, three tokens of 1
         Assert.Matches(@"YOU WIN\n(.*\n)*scene: Ragdoll\n(.*\n)*scene: Menu\n", fight);
         Assert.DoesNotContain("YOU WIN", fight.Substring(fight.LastIndexOf("scene: Ragdoll")));
 
@@ -29,6 +29,6 @@ public class RagdollTests
         string o = g.Run(ToFight + "; wait 10; show", "GAMEUP_OFFLINE=1");
         Assert.Matches(@"sound: GirlGasp\nsound: Boo\n", o);
         Assert.Contains("Player Result: YOU LOSE", o);
-        Assert.Contains("fame 0,", o);                              // the computer's hits drop no tokens
+        Assert.Contains("fame 0,", o);                                   // the computer's hits drop no tokens
     }
 }
