@@ -176,11 +176,11 @@ public class Player : MonoBehaviour
                 {
                     PlayerAnimation.GetComponent<Animator>().Play("Player");
                     // Atan2 returns the angle in radians, from -π to π, from the shoulder to the
-                    // pointer in world space. Multiplying by 57.29578 (180/π) converts it to
+                    // pointer in world space. Multiplying by Mathf.Rad2Deg (180/π) converts it to
                     // degrees, so a point straight above the shoulder gives π/2 ≈ 1.571 and
                     // rotates the arm to 90°.
                     PointToRotateTo = Mathf.Atan2(Camera.main.ScreenToWorldPoint(Input.mousePosition).y - Shoulder.transform.position.y, Camera.main.ScreenToWorldPoint(Input.mousePosition).x - Shoulder.transform.position.x);
-                    Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * 57.29578f);
+                    Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * Mathf.Rad2Deg);
                     DecisionMade = true;
                 }
             }
@@ -196,7 +196,7 @@ public class Player : MonoBehaviour
                         {
                             PlayerAnimation.GetComponent<Animator>().Play("Player");
                             PointToRotateTo = Mathf.Atan2(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position).y - Shoulder.transform.position.y, Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position).x - Shoulder.transform.position.x);
-                            Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * 57.29578f);
+                            Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * Mathf.Rad2Deg);
                             DecisionMade = true;
                         }
                     }
@@ -248,7 +248,7 @@ public class Player : MonoBehaviour
                         }
                         // The stored angle is reapplied every frame the timer has expired, even
                         // with no new input, so the arm holds its last aim.
-                        Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * 57.29578f);
+                        Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * Mathf.Rad2Deg);
                         if (ReadyForNewShot)
                         {
                             GameData.shots_made += 1;
@@ -337,7 +337,7 @@ public class Player : MonoBehaviour
                         }
                     }
 
-                    Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * 57.29578f);
+                    Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * Mathf.Rad2Deg);
                     if (ReadyForNewShot)
                     {
                         GameData.shots_made += 1;
@@ -387,7 +387,7 @@ public class Player : MonoBehaviour
                 }
                 // This is reapplied every frame, so the arm keeps pointing at the last press even
                 // when there is no input.
-                Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * 57.29578f);
+                Shoulder.transform.eulerAngles = new Vector3(0, 0, PointToRotateTo * Mathf.Rad2Deg);
             }
         }
     }
