@@ -923,11 +923,9 @@ public class Menu : MonoBehaviour {
 			
 				for (int i = 0; i < l.Entries.Length; i++) {
 					e.MoveNext();
-					Text txt = lifetime_leaderboard.GetComponent<Text>();
-					string tmp = txt.text;
 					// Scores are padded to at least three digits: 7 becomes "007" and 1234 stays
 					// "1234". Each row is appended to whatever the label already holds.
-					txt.text = tmp + e.Current.Score.ToString("000") + "  " + e.Current.Name + "\n";
+					lifetime_leaderboard.GetComponent<Text>().text += e.Current.Score.ToString("000") + "  " + e.Current.Name + "\n";
 				}
 			
 				Client.Leaderboard(HeroicLabs.lifetime_leaderboard, 50, 50, false, delegate(Leaderboard l2) {
@@ -935,9 +933,7 @@ public class Menu : MonoBehaviour {
 				
 					for (int i = 0; i < l2.Entries.Length; i++) {
 						e2.MoveNext();
-						Text txt = lifetime_leaderboard.GetComponent<Text>();
-						string tmp = txt.text;
-						txt.text = tmp + e2.Current.Score.ToString("000") + "  " + e2.Current.Name + "\n";
+						lifetime_leaderboard.GetComponent<Text>().text += e2.Current.Score.ToString("000") + "  " + e2.Current.Name + "\n";
 					}
 				
 					Client.Leaderboard(HeroicLabs.lifetime_leaderboard, 50, 100, false, delegate(Leaderboard l3) {
@@ -945,9 +941,7 @@ public class Menu : MonoBehaviour {
 					
 						for (int i = 0; i < l3.Entries.Length; i++) {
 							e3.MoveNext();
-							Text txt = lifetime_leaderboard.GetComponent<Text>();
-							string tmp = txt.text;
-							txt.text = tmp + e3.Current.Score.ToString("000") + "  " + e3.Current.Name + "\n";
+							lifetime_leaderboard.GetComponent<Text>().text += e3.Current.Score.ToString("000") + "  " + e3.Current.Name + "\n";
 						}
 					
 						Client.Leaderboard(HeroicLabs.lifetime_leaderboard, 50, 150, false, delegate(Leaderboard l4) {
@@ -955,9 +949,7 @@ public class Menu : MonoBehaviour {
 						
 							for (int i = 0; i < l4.Entries.Length; i++) {
 								e4.MoveNext();
-								Text txt = lifetime_leaderboard.GetComponent<Text>();
-								string tmp = txt.text;
-								txt.text = tmp + e4.Current.Score.ToString("000") + "  " + e4.Current.Name + "\n";
+								lifetime_leaderboard.GetComponent<Text>().text += e4.Current.Score.ToString("000") + "  " + e4.Current.Name + "\n";
 							}
 						}, delegate(int status, string reason) {
 							if (status >= 500) {
@@ -996,9 +988,7 @@ public class Menu : MonoBehaviour {
 			
 				for (int i = 0; i < l.Entries.Length; i++) {
 					e.MoveNext();
-					Text txt = monthly_leaderboard.GetComponent<Text>();
-					string tmp = txt.text;
-					txt.text = tmp + e.Current.Score.ToString("000") + "  " + e.Current.Name + "\n";
+					monthly_leaderboard.GetComponent<Text>().text += e.Current.Score.ToString("000") + "  " + e.Current.Name + "\n";
 				}
 			
 				Client.Leaderboard(HeroicLabs.monthly_leaderboard, 50, 50, false, delegate(Leaderboard l2) {
@@ -1006,9 +996,7 @@ public class Menu : MonoBehaviour {
 				
 					for (int i = 0; i < l2.Entries.Length; i++) {
 						e2.MoveNext();
-						Text txt = monthly_leaderboard.GetComponent<Text>();
-						string tmp = txt.text;
-						txt.text = tmp + e2.Current.Score.ToString("000") + "  " + e2.Current.Name + "\n";
+						monthly_leaderboard.GetComponent<Text>().text += e2.Current.Score.ToString("000") + "  " + e2.Current.Name + "\n";
 					}
 				
 					Client.Leaderboard(HeroicLabs.monthly_leaderboard, 50, 100, false, delegate(Leaderboard l3) {
@@ -1016,9 +1004,7 @@ public class Menu : MonoBehaviour {
 					
 						for (int i = 0; i < l3.Entries.Length; i++) {
 							e3.MoveNext();
-							Text txt = monthly_leaderboard.GetComponent<Text>();
-							string tmp = txt.text;
-							txt.text = tmp + e3.Current.Score.ToString("000") + "  " + e3.Current.Name + "\n";
+							monthly_leaderboard.GetComponent<Text>().text += e3.Current.Score.ToString("000") + "  " + e3.Current.Name + "\n";
 						}
 					
 						Client.Leaderboard(HeroicLabs.monthly_leaderboard, 50, 150, false, delegate(Leaderboard l4) {
@@ -1026,9 +1012,7 @@ public class Menu : MonoBehaviour {
 						
 							for (int i = 0; i < l4.Entries.Length; i++) {
 								e4.MoveNext();
-								Text txt = monthly_leaderboard.GetComponent<Text>();
-								string tmp = txt.text;
-								txt.text = tmp + e4.Current.Score.ToString("000") + "  " + e4.Current.Name + "\n";
+								monthly_leaderboard.GetComponent<Text>().text += e4.Current.Score.ToString("000") + "  " + e4.Current.Name + "\n";
 							}
 						}, delegate(int status, string reason) {
 							if (status >= 500) {
@@ -1064,9 +1048,7 @@ public class Menu : MonoBehaviour {
 			
 				for (int i = 0; i < l.Entries.Length; i++) {
 					e.MoveNext();
-					Text txt = waves_leaderboard.GetComponent<Text>();
-					string tmp = txt.text;
-					txt.text = tmp + e.Current.Score.ToString("000") + "  " + e.Current.Name + "\n";
+					waves_leaderboard.GetComponent<Text>().text += e.Current.Score.ToString("000") + "  " + e.Current.Name + "\n";
 				}
 			
 				Client.Leaderboard(HeroicLabs.waves_leaderboard, 50, 50, false, delegate(Leaderboard l2) {
@@ -1074,9 +1056,7 @@ public class Menu : MonoBehaviour {
 				
 					for (int i = 0; i < l2.Entries.Length; i++) {
 						e2.MoveNext();
-						Text txt = waves_leaderboard.GetComponent<Text>();
-						string tmp = txt.text;
-						txt.text = tmp + e2.Current.Score.ToString("000") + "  " + e2.Current.Name + "\n";
+						waves_leaderboard.GetComponent<Text>().text += e2.Current.Score.ToString("000") + "  " + e2.Current.Name + "\n";
 					}
 				
 					Client.Leaderboard(HeroicLabs.waves_leaderboard, 50, 100, false, delegate(Leaderboard l3) {
@@ -1084,9 +1064,7 @@ public class Menu : MonoBehaviour {
 					
 						for (int i = 0; i < l3.Entries.Length; i++) {
 							e3.MoveNext();
-							Text txt = waves_leaderboard.GetComponent<Text>();
-							string tmp = txt.text;
-							txt.text = tmp + e3.Current.Score.ToString("000") + "  " + e3.Current.Name + "\n";
+							waves_leaderboard.GetComponent<Text>().text += e3.Current.Score.ToString("000") + "  " + e3.Current.Name + "\n";
 						}
 					
 						Client.Leaderboard(HeroicLabs.waves_leaderboard, 50, 150, false, delegate(Leaderboard l4) {
@@ -1094,9 +1072,7 @@ public class Menu : MonoBehaviour {
 						
 							for (int i = 0; i < l4.Entries.Length; i++) {
 								e4.MoveNext();
-								Text txt = waves_leaderboard.GetComponent<Text>();
-								string tmp = txt.text;
-								txt.text = tmp + e4.Current.Score.ToString("000") + "  " + e4.Current.Name + "\n";
+								waves_leaderboard.GetComponent<Text>().text += e4.Current.Score.ToString("000") + "  " + e4.Current.Name + "\n";
 							}
 						}, delegate(int status, string reason) {
 							if (status >= 500) {
