@@ -23,7 +23,7 @@ public class E_Bullet : MonoBehaviour {
 
         blood = GameObject.Find("BloodController");
 
-        GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector3.left) * (float)speed;
+        GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector3.left) * speed;
 
     }
 	

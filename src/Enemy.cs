@@ -49,7 +49,7 @@ public class Enemy : MonoBehaviour {
 	void Start () {
 		SecondPause = SecondPause / GameData.difficulty;
 		AimingSpeed = AimingSpeed + GameData.difficulty;
-		FirstPause = Random.Range((float)FirstPauseFrom, (float)FirstPauseTo);
+		FirstPause = Random.Range(FirstPauseFrom, FirstPauseTo);
 		ChooseIfInnocent = Random.Range(0, 100);
 		ChooseIfMisfire = Random.Range(0, 100);
 	}

@@ -520,10 +520,10 @@ public class GameData : MonoBehaviour {
 		}
 		//Save previous message of the day so that we won't be confused about showing it again
 		if (previous_message_of_the_day != null) {
-			ObscuredPrefs.SetString ("PreviousMessageOfTheDay", (string)previous_message_of_the_day);
+			ObscuredPrefs.SetString ("PreviousMessageOfTheDay", previous_message_of_the_day);
 		}
 		//Save message of the day shown state to file so that it won't be confused about showing it again
-		ObscuredPrefs.SetString ("MessageOfTheDayShown", (string)message_of_the_day_shown);
+		ObscuredPrefs.SetString ("MessageOfTheDayShown", message_of_the_day_shown);
 
 		//Save if player is registered
 		ObscuredPrefs.SetString ("Registered", registered);

@@ -52,7 +52,7 @@ public class HeroicLabs : MonoBehaviour {
 					},
 					delegate(int status, string reason) {
 						print ("Can't continue previous session.");
-						Client.LoginAnonymous ((string)GameData.device_uid, delegate(SessionClient new_guest_session) {
+						Client.LoginAnonymous (GameData.device_uid, delegate(SessionClient new_guest_session) {
 							session = new_guest_session;
 							ObscuredPrefs.SetString("Session", session.Serialize());
 						}, delegate(int login_status, string login_reason) {
@@ -64,7 +64,7 @@ public class HeroicLabs : MonoBehaviour {
 					{
 						// Guest login keys on the device id, and the new session is serialized to
 						// prefs so the next launch can resume it.
-						Client.LoginAnonymous ((string)GameData.device_uid,
+						Client.LoginAnonymous (GameData.device_uid,
 						delegate(SessionClient new_guest_session) {
 							print("No previous session found, new session has been created, logged in as guest.");
 							session = new_guest_session;
@@ -108,7 +108,7 @@ public class HeroicLabs : MonoBehaviour {
 			long online_storage_timestamp;
 			Int64.TryParse(outstamp, out online_storage_timestamp);
 			long local_timestamp;
-			Int64.TryParse((string)GameData.timestamp, out local_timestamp);
+			Int64.TryParse(GameData.timestamp, out local_timestamp);
 				// Ties save, so local data wins when both stamps are equal; for example 0 online
 				// against 0 local saves.
 				if (online_storage_timestamp <= local_timestamp) 
@@ -162,10 +162,10 @@ public class HeroicLabs : MonoBehaviour {
 				// filled dictionary is still uploaded.
 				try
 				{
-					dictionary.Add("Account",(string)GameData.account);
-					dictionary.Add("Language",(string)GameData.language_settings);
-					dictionary.Add("Blood",(string)GameData.blood_settings);
-					dictionary.Add("Audio",(string)GameData.audio_settings);
+					dictionary.Add("Account",GameData.account);
+					dictionary.Add("Language",GameData.language_settings);
+					dictionary.Add("Blood",GameData.blood_settings);
+					dictionary.Add("Audio",GameData.audio_settings);
 
 					dictionary.Add("Difficulty",GameData.difficulty.ToString());
 
@@ -184,13 +184,13 @@ public class HeroicLabs : MonoBehaviour {
 					dictionary.Add("EXP",GameData.experience.ToString());
 
 					//augments
-					dictionary.Add("CurrentAugment",(string)GameData.equipped_augment);
+					dictionary.Add("CurrentAugment",GameData.equipped_augment);
 					dictionary.Add("Multiplier",GameData.multiplier_augment.ToString());
 					dictionary.Add("Luck",GameData.luck_augment.ToString());
 					dictionary.Add("Speed",GameData.bullet_speed_augment.ToString());
 
 					//ammunition
-					dictionary.Add("CurrentAmmo",(string)GameData.equipped_ammo);
+					dictionary.Add("CurrentAmmo",GameData.equipped_ammo);
 					dictionary.Add("ExplosiveAmmo",GameData.razor_ammo.ToString());
 					dictionary.Add("AntigravAmmo",GameData.antigravity_ammo.ToString());
 					dictionary.Add("AbsorbingAmmo",GameData.absorbing_ammo.ToString());
@@ -198,26 +198,26 @@ public class HeroicLabs : MonoBehaviour {
 					dictionary.Add("ControlAmmo",GameData.controllable_ammo.ToString());
 
 					//items
-					dictionary.Add("CurrentItem",(string)GameData.equipped_item);
-					dictionary.Add("BoughtElfEars",(string)GameData.bought_elf_ears);
-					dictionary.Add("BoughtEars",(string)GameData.bought_cat_ears);
-					dictionary.Add("BoughtPruzin",(string)GameData.bought_alien_antennas);
-					dictionary.Add("BoughtSantaHat",(string)GameData.bought_santa_hat);
-					dictionary.Add("BoughtDiadema",(string)GameData.bought_diadem);
-					dictionary.Add("BoughtHorseMask",(string)GameData.bought_horse_mask);
-					dictionary.Add("BoughtWitchHat",(string)GameData.bought_witch_hat);
-					dictionary.Add("BoughtGoldFp",(string)GameData.bought_gold_ft_necklace);
-					dictionary.Add("BoughtTotemMask",(string)GameData.bought_totem_mask);
-					dictionary.Add("BoughtAqua",(string)GameData.bought_diving_mask);
-					dictionary.Add("BoughtHorns",(string)GameData.bought_devil_horns);
-					dictionary.Add("BoughtRobot",(string)GameData.bought_terminator_mask);
-					dictionary.Add("BoughtSnakes",(string)GameData.bought_medusa_hat);
+					dictionary.Add("CurrentItem",GameData.equipped_item);
+					dictionary.Add("BoughtElfEars",GameData.bought_elf_ears);
+					dictionary.Add("BoughtEars",GameData.bought_cat_ears);
+					dictionary.Add("BoughtPruzin",GameData.bought_alien_antennas);
+					dictionary.Add("BoughtSantaHat",GameData.bought_santa_hat);
+					dictionary.Add("BoughtDiadema",GameData.bought_diadem);
+					dictionary.Add("BoughtHorseMask",GameData.bought_horse_mask);
+					dictionary.Add("BoughtWitchHat",GameData.bought_witch_hat);
+					dictionary.Add("BoughtGoldFp",GameData.bought_gold_ft_necklace);
+					dictionary.Add("BoughtTotemMask",GameData.bought_totem_mask);
+					dictionary.Add("BoughtAqua",GameData.bought_diving_mask);
+					dictionary.Add("BoughtHorns",GameData.bought_devil_horns);
+					dictionary.Add("BoughtRobot",GameData.bought_terminator_mask);
+					dictionary.Add("BoughtSnakes",GameData.bought_medusa_hat);
 
 					//bullet trails
-					dictionary.Add("CurrentTrail",(string)GameData.equipped_trail);
-					dictionary.Add("BoughtRainbowBullet",(string)GameData.bought_rainbow_trail);
-					dictionary.Add("BoughtHeartBullet",(string)GameData.bought_love_trail);
-					dictionary.Add("BoughtShadowBullet",(string)GameData.bought_shadow_trail);
+					dictionary.Add("CurrentTrail",GameData.equipped_trail);
+					dictionary.Add("BoughtRainbowBullet",GameData.bought_rainbow_trail);
+					dictionary.Add("BoughtHeartBullet",GameData.bought_love_trail);
+					dictionary.Add("BoughtShadowBullet",GameData.bought_shadow_trail);
 
 					// Achievements are keyed by position in achievements_states.Values, so loading
 					// depends on the same order as achievements_keys.

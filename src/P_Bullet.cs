@@ -61,7 +61,7 @@ public class P_Bullet : MonoBehaviour {
                 trail.gameObject.SetActive(true);
             }
 
-            GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector3.right) * ((float)speed * GameData.bullet_speed_augment);
+            GetComponent<Rigidbody2D>().velocity = transform.TransformDirection(Vector3.right) * (speed * GameData.bullet_speed_augment);
         }
 
         flight = GetComponent<Rigidbody2D>().velocity;

@@ -464,7 +464,7 @@ public class Player : MonoBehaviour
                 string eventName = "Game Over";
                 Analytics.CustomEvent(eventName, new Dictionary<string, object>
                 {
-                    {"Player " + (string)GameData.nickname + " died.", text }
+                    {"Player " + GameData.nickname + " died.", text }
                 });
             }
             PlayerAnimation.SetActive(false);

@@ -1928,14 +1928,14 @@ public class Rules : MonoBehaviour
 		{
 			// The experience bar only moves while the player is alive. It rises while an innocent
 			// enemy is spared, falls otherwise, and freezes once the restart notification is up.
-			if(!Player.Dead && (float)GameData.experience >= 0)
+			if(!Player.Dead && GameData.experience >= 0)
 			{
 				if(Enemy.Innocent && !Enemy.Dead && !restartNotification.activeSelf)
 				{
-					// (int)level / 2f is float division, so level 1 gives a divisor of 0.5. The
+					// level / 2f is float division, so level 1 gives a divisor of 0.5. The
 					// 1/level term is not scaled by deltaTime. Example at level 4, deltaTime 0.02:
 					// 0.25 + 10/2 × 0.02 = 0.35 per frame.
-					GameData.experience += (1f / (int)GameData.level + 10f / ((int)GameData.level / 2f) * Time.deltaTime);
+					GameData.experience += (1f / GameData.level + 10f / (GameData.level / 2f) * Time.deltaTime);
 					if(!GameObject.Find ("Hearts").GetComponent<ParticleSystem>().isPlaying)
 					{
 						GameObject.Find ("Hearts").GetComponent<ParticleSystem>().Play ();
@@ -1955,7 +1955,7 @@ public class Rules : MonoBehaviour
 					{
 						// The drain shrinks as the level rises. Example at level 4, deltaTime
 						// 0.02: 10/2 × 0.02 = 0.1 per frame; at level 1, 0.4 per frame.
-						GameData.experience -= 10f / ((int)GameData.level / 2f) * Time.deltaTime;
+						GameData.experience -= 10f / (GameData.level / 2f) * Time.deltaTime;
 						if(GameObject.Find ("Hearts").GetComponent<ParticleSystem>().isPlaying)
 						{
 							GameObject.Find ("Hearts").GetComponent<ParticleSystem>().Stop ();
@@ -2021,14 +2021,14 @@ public class Rules : MonoBehaviour
 			// 100/(level/2), so 200 at level 1 and 50 at level 4.
 			if(Enemy.Dead && !Enemy.Innocent && !CalculatedWin1)
 			{
-				GameData.experience += (100f / ((int)GameData.level / 2f));
+				GameData.experience += (100f / (GameData.level / 2f));
 				CalculatedWin1 = true;
 			}
 
 			if(!Enemy.Dead && Enemy.GunLost && !CalculatedWin2)
 			{
 				// Disarm bonus: 50/(level/2), so 25 at level 4.
-				GameData.experience += (50f / ((int)GameData.level / 2f));
+				GameData.experience += (50f / (GameData.level / 2f));
 				CalculatedWin2 = true;
 			}
 
@@ -2036,23 +2036,23 @@ public class Rules : MonoBehaviour
 			{
 				// Bullet-on-bullet bonus: 150/(level/2) experience, a 200-token pickup at the
 				// collision point, and 3 score.
-				GameData.experience += (150f / ((int)GameData.level / 2f));
+				GameData.experience += (150f / (GameData.level / 2f));
 				FameGainLoss(bulletLastPosition, 200, true);
 				GameData.score += 3;
 				CalculatedWin3 = true;
 			}
 
 			// The bar's width is experience out of 1000. Example: 250 gives a scale of 0.25.
-			ExpBar.GetComponent<RectTransform>().localScale = new Vector3((float)GameData.experience / 1000, 1, 1);
+			ExpBar.GetComponent<RectTransform>().localScale = new Vector3(GameData.experience / 1000, 1, 1);
 			// The lower clamp keeps experience positive, so the alive check above keeps passing.
-			if((float)GameData.experience <= 0.01f)
+			if(GameData.experience <= 0.01f)
 			{
 				GameData.experience = 0.01f;
 			}
 			// Reaching 1000 pauses the game, sets experience to 0.1 and adds a level. The unlock
 			// text matches the new level, and the Canvas stays hidden until IncreaseBulletSpeed or
 			// IncreaseLuckSkill unpauses.
-			if((float)GameData.experience >= 1000)
+			if(GameData.experience >= 1000)
 			{
 				if(HeroicLabs.online)
 				{

@@ -129,7 +129,7 @@ public class Versus : MonoBehaviour {
 			var EventName = "Versus";
 	  
 			var EventData = new Dictionary<string, object>();
-			EventData.Add("Player " + (string)GameData.nickname + " playing Versus mode.", null);
+			EventData.Add("Player " + GameData.nickname + " playing Versus mode.", null);
 	  
 			Analytics.CustomEvent(EventName, EventData);
 			}
