@@ -410,13 +410,13 @@ public class Player : MonoBehaviour
             GunLose.GetComponent<SpriteRenderer>().sprite = Sprites[2];
             GunLose.GetComponent<HingeJoint2D>().enabled = false;
             GunLose.GetComponent<Rigidbody2D>().isKinematic = false;
-            foreach (var topt in GunLose.GetComponentsInChildren<Transform>())
+            foreach (var child in GunLose.GetComponentsInChildren<Transform>())
             {
-                if (topt != null)
+                if (child != null)
                 {
-                    if (topt.name == "Muzzle")
+                    if (child.name == "Muzzle")
                     {
-                        topt.gameObject.SetActive(false);
+                        child.gameObject.SetActive(false);
                     }
                 }
             }
@@ -482,13 +482,13 @@ public class Player : MonoBehaviour
             GunLose.GetComponent<SpriteRenderer>().sprite = Sprites[2];
             GunLose.GetComponent<HingeJoint2D>().enabled = false;
             GunLose.GetComponent<Rigidbody2D>().isKinematic = false;
-            foreach (var topt in GunLose.GetComponentsInChildren<Transform>())
+            foreach (var child in GunLose.GetComponentsInChildren<Transform>())
             {
-                if (topt != null)
+                if (child != null)
                 {
-                    if (topt.name == "Muzzle")
+                    if (child.name == "Muzzle")
                     {
-                        topt.gameObject.SetActive(false);
+                        child.gameObject.SetActive(false);
                     }
                 }
             }
@@ -520,8 +520,8 @@ public class Player : MonoBehaviour
     /// </summary>
     public void ShowPlayer()
     {
-        SpriteRenderer[] Slips = Body.GetComponentsInChildren<SpriteRenderer>();
-        foreach (SpriteRenderer SPR in Slips)
+        SpriteRenderer[] BodyRenderers = Body.GetComponentsInChildren<SpriteRenderer>();
+        foreach (SpriteRenderer SPR in BodyRenderers)
         {
             SPR.GetComponent<SpriteRenderer>().enabled = true;
         }

@@ -133,13 +133,13 @@ void LateUpdate() {
 						if(power > 0)
 						{
                        
-                         Rigidbody2D temp = selected_part.GetComponent<Rigidbody2D>();
+                         Rigidbody2D selected_body = selected_part.GetComponent<Rigidbody2D>();
 
                         
 
                         // The pull grows with the distance to the cursor: a part 2 units away
                         // gains 2 * 200 * fixedDeltaTime, so 8 units per second at a 0.02 step.
-                        temp.velocity = temp.velocity + new Vector2(
+                        selected_body.velocity = selected_body.velocity + new Vector2(
                         Camera.main.ScreenToWorldPoint(Input.mousePosition).x - selected_part.transform.position.x,
                         Camera.main.ScreenToWorldPoint(Input.mousePosition).y - selected_part.transform.position.y) * 200 * Time.fixedDeltaTime;
 

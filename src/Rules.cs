@@ -2763,10 +2763,10 @@ public class Rules : MonoBehaviour
 	{
 		if(isGain)
 		{
-			GameObject ammo = Instantiate(GainLoss, position, GainLoss.transform.rotation) as GameObject;
-			ammo.SetActive(true);
-			ammo.GetComponent<Rigidbody2D>().AddForce(new Vector2 (Random.Range(-5.0f, 5.0f), Random.Range(0.5f, 5f)), ForceMode2D.Impulse);
-			ammo.GetComponent<Token>().fame = fame;
+			GameObject token = Instantiate(GainLoss, position, GainLoss.transform.rotation) as GameObject;
+			token.SetActive(true);
+			token.GetComponent<Rigidbody2D>().AddForce(new Vector2 (Random.Range(-5.0f, 5.0f), Random.Range(0.5f, 5f)), ForceMode2D.Impulse);
+			token.GetComponent<Token>().fame = fame;
 		}
 		else
 		{
