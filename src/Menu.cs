@@ -431,10 +431,10 @@ public class Menu : MonoBehaviour {
 			if (ban_list.isDone) {
 				// The text is split on '\n' only, so any other character left on a line becomes
 				// part of the id being compared.
-				List<string> LineTmp = ban_list.text.Split (new[] { "\n"[0] }).ToList ();
-				for (int i = 0; i < LineTmp.Count; i++) {
-					if (gamer.GamerId == LineTmp [i]) {
-						print (LineTmp [i] + " is cheater, will show more ads.");
+				List<string> lines = ban_list.text.Split (new[] { "\n"[0] }).ToList ();
+				for (int i = 0; i < lines.Count; i++) {
+					if (gamer.GamerId == lines [i]) {
+						print (lines [i] + " is cheater, will show more ads.");
 						GameData.account = "Cheater";
 						
 						if (account_type_icon != null) {
@@ -451,10 +451,10 @@ public class Menu : MonoBehaviour {
 			
 			//Just checks if loaded successfully and switches the account to 'VIP' type
 			if (vip_list.isDone) {
-				List<string> LineTmp = vip_list.text.Split (new[] { "\n"[0] }).ToList ();
-				for (int i = 0; i < LineTmp.Count; i++) {
-					if (gamer.GamerId == LineTmp [i]) {
-						print (LineTmp [i] + " is VIP, disabling ads.");
+				List<string> lines = vip_list.text.Split (new[] { "\n"[0] }).ToList ();
+				for (int i = 0; i < lines.Count; i++) {
+					if (gamer.GamerId == lines [i]) {
+						print (lines [i] + " is VIP, disabling ads.");
 						GameData.account = "VIP";
 
 						if (account_type_icon != null) {
@@ -853,10 +853,10 @@ public class Menu : MonoBehaviour {
 			// fails to parse, TryParse leaves 0 and 0 is stored. On failure the stored local value
 			// is shown.
 			HeroicLabs.session.LeaderboardAndRank(HeroicLabs.waves_leaderboard, delegate(LeaderboardAndRank success) {
-				int test_output;
+				int best_wave;
 				string CleanWaveScore = success.Rank.Score.ToString();
-				int.TryParse(CleanWaveScore, out test_output);
-				GameData.high_wave = test_output;
+				int.TryParse(CleanWaveScore, out best_wave);
+				GameData.high_wave = best_wave;
 				wave.text = GameData.high_wave.ToString();
 			}, delegate(int status, string reason) {
 				wave.text = GameData.high_wave.ToString();
@@ -869,10 +869,10 @@ public class Menu : MonoBehaviour {
 			});
 			
 			HeroicLabs.session.LeaderboardAndRank(HeroicLabs.lifetime_leaderboard, delegate(LeaderboardAndRank success) {
-				int test_output;
+				int best_score;
 				string CleanLifetimeScore = success.Rank.Score.ToString();
-				int.TryParse(CleanLifetimeScore, out test_output);
-				GameData.high_score = test_output;
+				int.TryParse(CleanLifetimeScore, out best_score);
+				GameData.high_score = best_score;
 				score.text = GameData.high_score.ToString();
 			}, delegate(int status, string reason) {
 				score.text = GameData.high_score.ToString();
