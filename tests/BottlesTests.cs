@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J14: bottles thrown at the player; the run is seeded, so each thrown bottle flies the same way every time
+// Bottles thrown at the player; the run is seeded, so each thrown bottle flies the same way every time
 public class BottlesTests
 {
     const string ToBottles = "wait 1; click 640 360; wait 1; seed 1; press MenuInterface PlayBottles; ";

@@ -2,7 +2,7 @@ using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J2 (accounts), J3 (cloud save), J4 (settings), J5 (statistics, leaderboards, achievements), J6 (message of the day, lists)
+// Accounts, cloud save, settings, statistics (leaderboards, achievements), the message of the day and the lists
 public class MenuTests
 {
     const string ToMenu = "wait 1; click 640 360; wait 1; ";

@@ -1,6 +1,6 @@
 using Xunit;
 
-// J15: the ragdoll fight; the fighters may move a second after the scene loads
+// The ragdoll fight; the fighters may move a second after the scene loads
 public class RagdollTests
 {
     const string ToFight = "wait 1; click 640 360; wait 1; press MenuInterface PlayRagdolls; wait 1.5";

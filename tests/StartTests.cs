@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J1 (start), issue 2 (prefs saved at quit) and J16 (saved data, clamps, pause, ads)
+// The start, prefs saved at quit, and saved data (clamps, pause, ads)
 public class StartTests
 {
     const string ToMenu = "wait 1; click 640 360; wait 1";

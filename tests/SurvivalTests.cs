@@ -2,7 +2,7 @@ using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J7 (duel), J8 (death, continue, level up), J9 (cosmetics), J10 (ammo), J11 (lives), J12 (achievements) in scene 2.
+// The duel, death (continue, level up), cosmetics, ammo, lives and achievements in scene 2.
 // A registered player past the tutorial goes online from the intro to Survival; the seed fixes the duel's rolls
 // (seed 2: a guilty enemy that a click at 1.5 s kills and that, left alone, shoots back).
 public class SurvivalTests

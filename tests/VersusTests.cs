@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J13: the Versus duel (player 1 left, clicks on the right half; player 2 right, clicks on the left half)
+// The Versus duel (player 1 left, clicks on the right half; player 2 right, clicks on the left half)
 public class VersusTests
 {
     [Fact]
